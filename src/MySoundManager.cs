@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MySoundManager : MonoBehaviour {
+	
+	public AudioClip SoundClick; //Set in the inspector
+	
+	public void PlaySoundClick()
+	{
+		GetComponent<AudioSource>().PlayOneShot(SoundClick);
+	}
+}
