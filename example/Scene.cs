@@ -6,8 +6,11 @@ public static class Scene
 	public static void Load()
 	{
 		foreach (string root in new[] { "SoundManager", "AdNetworkSelectManager", "UI Root", "LblAdOrder", "GameManager" })
-			if (GameObject.Find(root) != null)
-				Object.Destroy(GameObject.Find(root));
+		{
+			GameObject loaded = GameObject.Find(root);
+			if (loaded != null)
+				Object.Destroy(loaded);
+		}
 		
 		GameObject soundManager = Make("SoundManager", null);
 		soundManager.AddComponent<AudioSource>();
