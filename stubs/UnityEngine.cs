@@ -71,6 +71,9 @@ namespace UnityEngine
 				if (routine.Current is IEnumerator inner)
 					StartCoroutine(inner);
 		}
+
+		// Each coroutine has run through at its start, so none is left here to stop.
+		public void StopAllCoroutines() { }
 	}
 
 	public class Transform : Component
