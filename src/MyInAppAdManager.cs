@@ -98,7 +98,7 @@ public class MyInAppAdManager : MonoBehaviour {
 		for(int i=0; i<numAds; i++)
 		{
 			GameObject textAppAd = NGUITools.AddChild (scrollview, LblAdOrder_Prefab);
-	        textAppAd.name = (MyGameConstants.PREFIX_IP_APP_AD_ID + i).ToString();
+	        textAppAd.name = (MyGameConstants.PREFIX_IN_APP_AD_ID + i).ToString();
 			MyInAppAdButtonManager appAdButtonInfo = textAppAd.GetComponent<MyInAppAdButtonManager>();
 			appAdButtonInfo.appOrder = (i + 1).ToString();
 			appAdButtonInfo.appName = input[4*i];
