@@ -92,12 +92,12 @@ public class MyInAppAdManager : MonoBehaviour {
 	
 	void showAd(string adString)
 	{
-		GameObject scrollview = GameObject.Find ("/UI Root/Camera/InAppAdScreen/Scrollview/Grid");
+		GameObject inAppAdGrid = GameObject.Find ("/UI Root/Camera/InAppAdScreen/Scrollview/Grid");
 		string[] input = adString.Split('|');
 		int numAds = input.Length/4;
 		for(int i=0; i<numAds; i++)
 		{
-			GameObject textAppAd = NGUITools.AddChild (scrollview, LblAdOrder_Prefab);
+			GameObject textAppAd = NGUITools.AddChild (inAppAdGrid, LblAdOrder_Prefab);
 	        textAppAd.name = (MyGameConstants.PREFIX_IN_APP_AD_ID + i).ToString();
 			MyInAppAdButtonManager appAdButtonInfo = textAppAd.GetComponent<MyInAppAdButtonManager>();
 			appAdButtonInfo.appOrder = (i + 1).ToString();
@@ -107,9 +107,9 @@ public class MyInAppAdManager : MonoBehaviour {
 			appAdButtonInfo.appURL = input[4*i+3];
 			UIEventListener.Get(textAppAd).onClick = AdButtonOnClick;
 		}
-		scrollview.GetComponent<UIGrid>().Reposition();
-		GameObject scrollviewObj = GameObject.Find("/UI Root/Camera/InAppAdScreen/Scrollview");
-		scrollviewObj.GetComponent<UIScrollBar>().value = 0f;
+		inAppAdGrid.GetComponent<UIGrid>().Reposition();
+		GameObject scrollview = GameObject.Find("/UI Root/Camera/InAppAdScreen/Scrollview");
+		scrollview.GetComponent<UIScrollBar>().value = 0f;
 	}
 	
 	void AdButtonOnClick(GameObject ReceivedGO)
